@@ -17,6 +17,7 @@ public class DollarHandler : MonoBehaviour {
 		{
 			if(!isCollected)
 			{
+				isCollected = true;
 				Destroy(this.gameObject);
 				GameObject obj = Instantiate(Resources.Load("CoinSound")) as GameObject;
 				// The sound spawns at the main camera when one exists, otherwise at its prefab

@@ -24,5 +24,6 @@ public class GoogleLead : MonoBehaviour {
 	}
 
 	void ShowLeaderBoardUI(){
+		Social.ShowLeaderboardUI ();
 	}
 }
