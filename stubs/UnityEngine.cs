@@ -156,6 +156,7 @@ public static class Engine {
 		Object.doomed.Clear();
 		PlayerPrefs.prefs.Clear();
 		Time.time = 0;
+		Application.loadedLevelName = "";
 	}
 	internal static bool Call(Component c, string method, object value) {
 		MethodInfo m = c.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
