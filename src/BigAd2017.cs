@@ -59,7 +59,9 @@ public class BigAd2017 : MonoBehaviour {
 				showInvalid = true;
 
 			XmlNode node_BigAd = xmlDoc.SelectNodes ("GameName/bigAdToShow")[0];
-			int maxAllowed = (node_BigAd != null ? node_BigAd.Attributes.Count : 0) + 1;
+			int maxAllowed = 1;
+			while (node_BigAd != null && node_BigAd.Attributes ["appId" + maxAllowed] != null && node_BigAd.Attributes ["comId" + maxAllowed] != null)
+				maxAllowed++;
 			maxCount = Mathf.Clamp (int.Parse (noOf), 0, maxAllowed);
 			if (canclickable_ == "1")
 				canclickable = true;
