@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Collections;
-using System.IO;
 using System.Xml;
 using UnityEngine;
 using UnityEngine.UI;
@@ -70,16 +69,15 @@ public class BigAd2017 : MonoBehaviour {
 
 			for (int i = 1; i < maxCount; i++) {
 
-				XmlNode node=xmlDoc.SelectNodes("GameName/bigAdToShow")[0];
-				string mgName=node.Attributes.GetNamedItem("appName").Value;
-				string shouldUse = node.Attributes.GetNamedItem ("shouldUse").Value;
-				string gamid = node.Attributes.GetNamedItem ("appId"+i).Value;
-				string comId = node.Attributes.GetNamedItem ("comId"+i).Value;
+				string mgName=node_BigAd.Attributes.GetNamedItem("appName").Value;
+				string shouldUse = node_BigAd.Attributes.GetNamedItem ("shouldUse").Value;
+				string gamid = node_BigAd.Attributes.GetNamedItem ("appId"+i).Value;
+				string comId = node_BigAd.Attributes.GetNamedItem ("comId"+i).Value;
 				string marketUrl = market_Link + comId + gamid;
 
 				GameObject newMoreGui = Instantiate (GuiTextuerHolder);
 				moreGamesTextues [i] = newMoreGui.GetComponent<GUITexture> ();
-				newMoreGui.transform.parent = GuiTextuerHolder.transform.parent.transform;
+				newMoreGui.transform.parent = GuiTextuerHolder.transform.parent;
 				yield return StartCoroutine (LoadTexture (moreGamesTextues [i], images_Link + gamid + "BigAd" + playMod + ".jpg"));
 
 				MoreGameClass mg = new MoreGameClass () { 
@@ -102,7 +100,6 @@ public class BigAd2017 : MonoBehaviour {
 	}
 
 	void AddImages(){
-		GameObject firstAd = null;
 		allAdsPic = new GameObject[maxCount];
 		for (int i = 1; i < maxCount; i++) {
 
@@ -125,7 +122,6 @@ public class BigAd2017 : MonoBehaviour {
 				newAcBtn.onClick.AddListener (() => OpenUrl(currentGameUrl));
 				canShow = true;
 			}
-			firstAd = newAc;
 		}
 
 	}
