@@ -18,7 +18,7 @@ public class FallOffDetector : MonoBehaviour
 					isDestroyed = true;
 					// The wreck prefab matches the current vehicle number and takes the vehicle's
 					// position before the vehicle is destroyed.
-					GameObject destructor = (GameObject)Instantiate(GameManager.instance._vehicleDestructors[GameData.GetVehicleNo()]);
+					GameObject destructor = Instantiate(GameManager.instance._vehicleDestructors[GameData.GetVehicleNo()]);
 					vehicleController vehCont = FindObjectOfType<vehicleController>();
 					destructor.transform.position = vehCont.transform.position;
 					
