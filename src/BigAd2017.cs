@@ -9,7 +9,7 @@ public class BigAd2017 : MonoBehaviour {
 	[HideInInspector]
 	public bool canShow;
 
-	GUITexture[] moreGamesTextues;
+	GUITexture[] moreGamesTextures;
 	public GameObject GuiTextuerHolder;
 	public List<MoreGameClass> moreGamesList;
 
@@ -65,26 +65,26 @@ public class BigAd2017 : MonoBehaviour {
 			if (canclickable_ == "1")
 				canclickable = true;
 			
-			moreGamesTextues = new GUITexture[maxCount];
+			moreGamesTextures = new GUITexture[maxCount];
 
 			for (int i = 1; i < maxCount; i++) {
 
 				string mgName=node_BigAd.Attributes.GetNamedItem("appName").Value;
 				string shouldUse = node_BigAd.Attributes.GetNamedItem ("shouldUse").Value;
-				string gamid = node_BigAd.Attributes.GetNamedItem ("appId"+i).Value;
+				string gameId = node_BigAd.Attributes.GetNamedItem ("appId"+i).Value;
 				string comId = node_BigAd.Attributes.GetNamedItem ("comId"+i).Value;
-				string marketUrl = market_Link + comId + gamid;
+				string marketUrl = market_Link + comId + gameId;
 
 				GameObject newMoreGui = Instantiate (GuiTextuerHolder);
-				moreGamesTextues [i] = newMoreGui.GetComponent<GUITexture> ();
+				moreGamesTextures [i] = newMoreGui.GetComponent<GUITexture> ();
 				newMoreGui.transform.parent = GuiTextuerHolder.transform.parent;
-				yield return StartCoroutine (LoadTexture (moreGamesTextues [i], images_Link + gamid + "BigAd" + playMod + ".jpg"));
+				yield return StartCoroutine (LoadTexture (moreGamesTextures [i], images_Link + gameId + "BigAd" + playMod + ".jpg"));
 
 				MoreGameClass mg = new MoreGameClass () { 
 					comId = comId, 
-					gameId = gamid, 
+					gameId = gameId, 
 					marketUrl = marketUrl, 
-					texture=moreGamesTextues [i].texture as Texture2D
+					texture=moreGamesTextures [i].texture as Texture2D
 				};
 				moreGamesList.Add (mg);
 			}
@@ -114,8 +114,8 @@ public class BigAd2017 : MonoBehaviour {
 			allAdsPic [i] = newAc;
 
 			Sprite mysprite = null;
-			if (moreGamesTextues [i].texture) {
-				ConvertTextureToSprite (moreGamesTextues [i].texture as Texture2D, out mysprite);
+			if (moreGamesTextures [i].texture) {
+				ConvertTextureToSprite (moreGamesTextures [i].texture as Texture2D, out mysprite);
 				newAc.GetComponentInChildren<Image> ().sprite = mysprite;
 				Button newAcBtn = newAc.GetComponentInChildren<Image> ().GetComponent<Button> ();
 				string currentGameUrl = moreGamesList [i - 1].marketUrl;
@@ -150,10 +150,10 @@ public class BigAd2017 : MonoBehaviour {
 	}
 
 	IEnumerator LoadTexture(GUITexture texture, string imglink){
-		WWW www2 = new WWW(imglink);
-		yield return www2;
-		if (www2.error == null){
-			texture.texture = www2.texture;
+		WWW www = new WWW(imglink);
+		yield return www;
+		if (www.error == null){
+			texture.texture = www.texture;
 		}
 	}
 
